@@ -26,7 +26,6 @@ public class Game
         Meat = new GameObject { tag = "Meat" };
         Meat.AddComponent<Rigidbody>();
         Eater = new GameObject();
-        if (args.Length > 3) Eater.transform.position = new Vector3(args[1], args[2], args[3]);
         Eater.AddComponent<SkinnedMeshRenderer>();
         Eater.AddComponent<Motion>();
         Eater.AddComponent<ScoreScript>().ScoreText = Eater.AddComponent<Text>();
@@ -35,7 +34,11 @@ public class Game
         var script = Thrower.AddComponent<ThrowingScript>();
         Serialize(script, "ThrowingObject", Meat);
         Serialize(script, "ThrowingAngle", args[0]);
-        if (args.Length > 3) Serialize(script, "TargetObject", Eater);
+        if (args.Length > 3)
+        {
+            Eater.transform.position = new Vector3(args[1], args[2], args[3]);
+            Serialize(script, "TargetObject", Eater);
+        }
         foreach (var g in FindObjectsOfType<GameObject>()) g.SendMessage("Start");
     }
 
